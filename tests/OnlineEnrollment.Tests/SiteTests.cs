@@ -14,6 +14,14 @@ namespace OnlineEnrollment.Tests
         const string FirstLook = "http://127.0.0.1:8080/Home/_FirstLook";
 
         [Fact]
+        public void ClientPageHoldsGridThatLoadsFromFirstLook()
+        {
+            var page = new WebClient().DownloadString("http://127.0.0.1:8080/");
+            Assert.Contains("<table id=\"Clients\"", page);
+            Assert.Contains("\"/Home/_FirstLook\"", page);
+        }
+
+        [Fact]
         public void AjaxPostToFirstLookAnswersGridData()
         {
             var client = new WebClient();

@@ -85,5 +85,16 @@ namespace OnlineEnrollment.Tests
             Assert.Null(engine.FindView(Request(withBase, inArea), "Edit", null, false).View);
         }
 
+        [Fact]
+        public void GlobalFilterShowsErrorViewWhenCustomErrorsAreOn()
+        {
+            var filters = new GlobalFilterCollection();
+            MvcApplication.RegisterGlobalFilters(filters);
+            var context = new ExceptionContext(Request(false, false), new InvalidOperationException());
+
+            foreach (var filter in filters.Select(f => f.Instance).OfType<IExceptionFilter>()) filter.OnException(context);
+
+            Assert.Equal("Error", ((ViewResult)context.Result).ViewName);
+        }
     }
 }
