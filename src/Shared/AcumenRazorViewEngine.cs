@@ -64,7 +64,7 @@ namespace OnlineEnrollment.Shared
                     var virtualPath = string.Format("/Areas/Shared/Views/{0}/{1}.cshtml", controllerName, viewName);
                     // Unlike partials, full views get no Shared-folder fallback and the path is
                     // not checked for existence first.
-                    var view = CreatePartialView(controllerContext, virtualPath);
+                    var view = CreateView(controllerContext, virtualPath, masterName);
 
                     if (view != null)
                     {

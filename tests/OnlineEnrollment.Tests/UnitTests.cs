@@ -71,8 +71,10 @@ namespace OnlineEnrollment.Tests
         [Fact]
         public void FullViewFallsBackToControllerFolderUnchecked()
         {
-            var result = new AcumenRazorViewEngine().FindView(Request(true, true), "Edit", null, false);
+            var result = new AcumenRazorViewEngine().FindView(Request(true, true), "Edit", "_Layout", false);
             Assert.Equal("/Areas/Shared/Views/Home/Edit.cshtml", PathOf(result));
+            Assert.Equal("_Layout", ((RazorView)result.View).LayoutPath);
+            Assert.True(((RazorView)result.View).RunViewStartPages);
         }
 
         [Theory]
